@@ -215,8 +215,8 @@ public class GameTutorial : MonoBehaviour
             MainCamera.GetComponent<RadarSystem>().enabled = false;
             // trackcounter holds the number of unlocked levels. It rises by one only when this
             // level is the last one unlocked, and it is never raised past 6. For example, 1 on
-            // level 1 becomes 2. With no stored value (0), level 1 writes nothing.
-            int numOfTrackUnlck = PlayerPrefs.GetInt("trackcounter", 0);
+            // level 1 becomes 2. With no stored value it counts as 1, as level 1 is always open.
+            int numOfTrackUnlck = PlayerPrefs.GetInt("trackcounter", 1);
             if (numOfTrackUnlck < 6)
             {
                 if (GameManager.Instance.currentLevel == numOfTrackUnlck)

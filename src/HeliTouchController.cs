@@ -65,7 +65,7 @@ public class HeliTouchController : MonoBehaviour {
 			leanleft = true;
 			leanright = false;
 		}
-		if(vertical == 0 || horizontal == 0)
+		if(vertical == 0 && horizontal == 0)
 		{
 			forward = false;
 			backward = false;

@@ -215,7 +215,7 @@ public class HelicopterController : MonoBehaviour
 
 	void UpdateLevel()
 	{
-		int NextLevel = PlayerPrefs.GetInt ("trackcounter", 0);
+		int NextLevel = PlayerPrefs.GetInt ("trackcounter", 1);
 
 		// Unlocks the next level only when the highest unlocked one is cleared, and never beyond
 		// 6. At trackcounter 3, clearing level 3 stores 4, while replaying level 2 changes

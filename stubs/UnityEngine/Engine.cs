@@ -60,7 +60,6 @@ namespace UnityEngine
         {
             Objects.Clear();
             Pending.Clear();
-            Routines.ForEach(r => r.done = true);
             Routines.Clear();
             Scenes[index]();
         }
@@ -100,7 +99,7 @@ namespace UnityEngine
 
         public void Step()
         {
-            if (done || !body.MoveNext())
+            if (!body.MoveNext())
             {
                 done = true;
                 return;

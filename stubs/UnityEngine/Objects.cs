@@ -18,7 +18,6 @@ namespace UnityEngine
         public GameObject(string name)
         {
             this.name = name;
-            transform.gameObject = this;
             Engine.Objects.Add(this);
         }
 
@@ -71,8 +70,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         internal bool awoken, started;
-
-        public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
     public class Behaviour : Component
@@ -102,7 +99,6 @@ namespace UnityEngine
 
     public class Transform
     {
-        public GameObject gameObject { get; internal set; }
         public Vector3 position;
         public Quaternion rotation = Quaternion.Euler(0, 0, 0);
 

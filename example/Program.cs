@@ -85,7 +85,7 @@ public static class Program
         }
         var other = new GameObject(words[3]) { tag = words[3] };
         bool collision = target.GetComponents<Component>().Any(c =>
-            c.GetType().GetMethod(words[2], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetParameters().FirstOrDefault()?.ParameterType == typeof(Collision));
+            Engine.Method(c, words[2])?.GetParameters().FirstOrDefault()?.ParameterType == typeof(Collision));
         target.SendMessage(words[2], collision ? new Collision(other) : other.AddComponent<Collider>());
     }
 

@@ -71,7 +71,8 @@ namespace UnityEngine
             started.Step();
         }
 
-        internal static MethodInfo Method(object target, string name) =>
+        /// <summary>The instance method of that name, public or not, as SendMessage finds it.</summary>
+        public static MethodInfo Method(object target, string name) =>
             target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 
         static void Call(Component target, string name)

@@ -297,10 +297,11 @@ public class GamePlayScript : MonoBehaviour
 
     /// <summary>
     /// Resumes from pause. It also hides the current intro panel in case pause was pressed while it
-    /// showed.
+    /// showed, and ends a LateGamePause still waiting from a pause under 1 second ago.
     /// </summary>
     public void Continue()
     {
+        StopAllCoroutines();
         Time.timeScale = 1f;
         MainCamera.GetComponent<RadarSystem>().enabled = true;
 

@@ -61,6 +61,9 @@ public class LevelTests : Scene
         Assert.False(AudioListener.pause);
         Assert.Equal(-850, Position("PauseScreen").x);
         Assert.Equal("266", TimerText);
+        // A continue within the pause's first second leaves time running.
+        Run("send GC Paused", "wait 0.5", "send GC Continue", "wait 1");
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]

@@ -183,8 +183,8 @@ public class GamePlayScript : MonoBehaviour
                 iTween.MoveTo(LevelPre5, iTween.Hash("x", -850f, "y", 0f, "z", 6f, "islocal", true, "easeType", iTween.EaseType.easeOutBounce, "time", .5f));
                 break;
         }
-        // This also ends any other coroutine on this component that is still running, such as
-        // LateGamePause after a pause during the intro.
+        // This also ends any other coroutine on this component that is still running. A pause
+        // during the intro has already ended this one, so its LateGamePause is not cut short.
         StopAllCoroutines();
     }
 
@@ -347,6 +347,8 @@ public class GamePlayScript : MonoBehaviour
         PauseScreen.SetActive(true);
         iTween.MoveTo(PauseScreen, iTween.Hash("x", 0f, "islocal", true, "easeType", iTween.EaseType.easeOutBounce, "time", .5f));
         // Time stops only after 1 second so the 0.5 second scaled-time slide-in can finish first.
+        // The intro's coroutine ends here so it cannot cancel that; Continue slides the panel out.
+        StopAllCoroutines();
         StartCoroutine(LateGamePause());
     }
 

@@ -20,13 +20,13 @@ namespace UnityEngine
         /// <summary>Runs frames of 0.02 s of real time, whatever Time.timeScale is.</summary>
         public static void Run(float seconds)
         {
-            for (int frame = (int)Math.Round(seconds / 0.02f); frame > 0; frame--)
+            for (int frame = (int)Math.Round(seconds / Time.fixedDeltaTime); frame > 0; frame--)
                 Frame();
         }
 
         static void Frame()
         {
-            Time.deltaTime = 0.02f * Time.timeScale;
+            Time.deltaTime = Time.fixedDeltaTime * Time.timeScale;
             Clock += Time.deltaTime;
 
             Component[] ready = Pending.Where(c => c.gameObject.activeSelf).ToArray();

@@ -124,17 +124,17 @@ public class GamePlayScript : MonoBehaviour
         if (!GameManager.Instance.gameoverStatus)
         {
             // The text is parsed on every tick, so anything other than an integer here throws.
-            int Myint = int.Parse(timerText.text.ToString());
-            Myint--;
+            int secondsLeft = int.Parse(timerText.text);
+            secondsLeft--;
             // From "1" the value drops to 0, so GameOver starts and the display stays at "1".
             // GameOver sets gameoverStatus, which keeps later ticks from starting it again.
-            if (Myint < 1)
+            if (secondsLeft < 1)
             {
                 StartCoroutine(GameOver());
             }
             else
             {
-                timerText.text = Myint.ToString();
+                timerText.text = secondsLeft.ToString();
             }
         }
     }
